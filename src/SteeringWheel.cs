@@ -22,7 +22,7 @@ public class SteeringWheel : MonoBehaviour {
 	private int steeringPosY;
 
 	public int angle; 
-	private bool[] quadrantTouched;
+	private bool[] quadrantTouched = new bool[5];
 	private float startAngle;
 	private GameManager gameManager;
 	public Vector2 size = new Vector2(128,128);
@@ -294,7 +294,6 @@ public class SteeringWheel : MonoBehaviour {
 	
 	/// <summary>
 	/// Angle-based variant: adds the change in touch angle around the pivot to angle.
-	/// quadrantTouched must already be allocated before a touch begins.
 	/// </summary>
 	public void detectSteeringGesture2() {
 		
