@@ -44,7 +44,7 @@ public class Object {
 	/// The first component of that type on a live object, or null.
 	/// </summary>
 	public static Object FindObjectOfType (Type type) {
-		foreach (GameObject o in GameObject.all.ToArray()) {
+		foreach (GameObject o in GameObject.all) {
 			Component c = o ? o.GetComponent(type) : null;
 			if (c != null) {
 				return c;
