@@ -55,11 +55,7 @@ public static class Example {
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
 			break;
 		case "send":
-			if (w.Length > 3) {
-				GameObject.Find(w[1]).SendMessage(w[2], w[3], SendMessageOptions.DontRequireReceiver);
-			} else {
-				GameObject.Find(w[1]).SendMessage(w[2], null, SendMessageOptions.DontRequireReceiver);
-			}
+			GameObject.Find(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null, SendMessageOptions.DontRequireReceiver);
 			break;
 		case "move":
 			GameObject.Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
