@@ -192,7 +192,7 @@ public static class Example {
 		GUIText fps = GameObject.Find("FPS").transform.guiText;
 		s += Format(" left={0} {1} cam={2} fov={3} mirrors={4}", gameManager.getTimeLeft(), state, gameManager.getCamType(), Camera.main.fov, GameObject.Find("RearMirror").transform.renderer.enabled ? "shown" : "hidden");
 		Pedals pedals = (Pedals)controls.GetComponent(typeof(Pedals));
-		s += Format(" wheel={0} gear={1} brake-y={2} gas-y={3}", ((SteeringWheel)controls.GetComponent(typeof(SteeringWheel))).angle, ((Gear)controls.GetComponent(typeof(Gear))).getGear(), pedals.brakePedal.pixelInset.y, pedals.gasPedal.pixelInset.y);
+		s += Format(" wheel={0:0.00} gear={1} brake-y={2} gas-y={3}", ((SteeringWheel)controls.GetComponent(typeof(SteeringWheel))).angle, ((Gear)controls.GetComponent(typeof(Gear))).getGear(), pedals.brakePedal.pixelInset.y, pedals.gasPedal.pixelInset.y);
 		s += Format(" rear-yaw={0:0.00} barrier={1:0.0} bollard={2:0.00}", GameObject.Find("body_main").transform.eulerAngles.y, GameObject.Find("Barrier").transform.eulerAngles.z, GameObject.Find("Bollard").transform.position.y);
 		s += Format(" follow-height={0:0.0} follow-distance={1:0.0} mirror-y={2:0.00} rear-wheel={3:0.0} fps={4}", follow.height, follow.distance, GameObject.Find("RearMirror").transform.position.y, GameObject.Find("RearWheel").transform.eulerAngles.x, fps.text);
 		return s;

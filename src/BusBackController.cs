@@ -32,7 +32,7 @@ public class BusBackController : MonoBehaviour {
         if (fangle < 0)
         {
             // For fangle -1 the limit is the front yaw plus 20 degrees.
-            if (transform.rotation.eulerAngles.y < (front.transform.rotation.eulerAngles.y + 15) + (fangle * -5))
+            if (Mathf.DeltaAngle(front.transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.y) < 15 + (fangle * -5))
             {
                 float a = transform.rotation.eulerAngles.y + 0.025f;
                 var rotation = transform.rotation;
@@ -45,7 +45,7 @@ public class BusBackController : MonoBehaviour {
         else if (fangle > 0)
         {
             // For fangle 1 the limit is the front yaw minus 20 degrees.
-            if (transform.rotation.eulerAngles.y > (front.transform.rotation.eulerAngles.y - 15) - (fangle * 5))
+            if (Mathf.DeltaAngle(front.transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.y) > -15 - (fangle * 5))
             {
                 float f = transform.rotation.eulerAngles.y - 0.025f;
                 Quaternion quaternion3 = transform.rotation;

@@ -21,7 +21,7 @@ public class SteeringWheel : MonoBehaviour {
 	private int steeringPosX;
 	private int steeringPosY;
 
-	public int angle; 
+	public float angle; 
 	private bool[] quadrantTouched = new bool[5];
 	private float startAngle;
 	private GameManager gameManager;
@@ -230,11 +230,11 @@ public class SteeringWheel : MonoBehaviour {
 			// Top-right to Top-left
 			else if((lastPos == TouchRegion.TopRight && currentPos == TouchRegion.TopLeft))
 				currentDir = SteeringDir.Left;
-			// Extreme Top-left to Bottom-right
-			else if((lastPos == TouchRegion.TopLeft && currentPos == TouchRegion.BottomRight))	
+			// Extreme Top-right to Bottom-left
+			else if((lastPos == TouchRegion.TopRight && currentPos == TouchRegion.BottomLeft))	
 				currentDir = SteeringDir.Left;	
-			// Extreme Bottom-right to Top-left
-			else if((lastPos == TouchRegion.BottomRight && currentPos == TouchRegion.TopLeft))	
+			// Extreme Bottom-left to Top-right
+			else if((lastPos == TouchRegion.BottomLeft && currentPos == TouchRegion.TopRight))	
 				currentDir = SteeringDir.Left;
 			
 			// Inside one quadrant the direction comes from the sign of the x and y movement. Moves
@@ -315,7 +315,7 @@ public class SteeringWheel : MonoBehaviour {
 						// positive value turns the wheel right.
 						angle = (int)(angle + (startAngle-lastAngle));
 						startAngle = lastAngle;
-						quadrantTouched[getQuadrant(thisPos.x -pivot.x,pivot.y - thisPos.y - pivot.y)] = true;
+						quadrantTouched[getQuadrant(thisPos.x -pivot.x,pivot.y - thisPos.y)] = true;
 						steering = true;
 					}else if(touch.phase == TouchPhase.Ended){
 						steering = false;
@@ -408,11 +408,10 @@ public class SteeringWheel : MonoBehaviour {
 		
 			// Turn right
 			if(currentDir == SteeringDir.Right){
-				// The int cast truncates, so each step is at least steeringSpeed plus
-				// deltaTime*40, rounded toward zero.
-				angle = (int)(angle + (steeringSpeed+Time.deltaTime*40));
+				// Each step is steeringSpeed plus deltaTime*40.
+				angle = angle + (steeringSpeed+Time.deltaTime*40);
 			}else if(currentDir == SteeringDir.Left){
-				angle = (int)(angle - (steeringSpeed+Time.deltaTime*40));
+				angle = angle - (steeringSpeed+Time.deltaTime*40);
 			}
 			// Limits the wheel to one and a half turns each way.
 			if(angle > 540)

@@ -94,15 +94,15 @@ public class VehicleSelect : MonoBehaviour {
 				continue;
 			GameObject vehicle = vehicles[i];
 			if(i > currentVehicleIndex){	
-				if(vehicle.transform.position.x != Camera.main.transform.position.x+30*(i+1)){
-					float dist3 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x +30*(i+1),0.5f*Time.deltaTime); 
+				if(vehicle.transform.position.x != Camera.main.transform.position.x+30*(i-currentVehicleIndex+1)){
+					float dist3 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x +30*(i-currentVehicleIndex+1),0.5f*Time.deltaTime); 
 					Vector3 vehiclePosition = vehicle.transform.position;
 					vehiclePosition.x = dist3;
 					vehicle.transform.position = vehiclePosition;
 				}
 			}else{
-				if(vehicle.transform.position.x != Camera.main.transform.position.x-30*(i+1)){
-					float dist4 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x-30*(i+1),0.5f*Time.deltaTime);
+				if(vehicle.transform.position.x != Camera.main.transform.position.x-30*(currentVehicleIndex-i+1)){
+					float dist4 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x-30*(currentVehicleIndex-i+1),0.5f*Time.deltaTime);
 					Vector3 vehiclePosition = vehicle.transform.position;
 					vehiclePosition.x = dist4;
 					vehicle.transform.position = vehiclePosition;

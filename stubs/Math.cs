@@ -100,6 +100,12 @@ public static class Mathf {
 		return (float)Math.Asin(f);
 	}
 
+	/// <summary>The shortest signed turn from a to b, in -180..180 degrees.</summary>
+	public static float DeltaAngle (float a, float b) {
+		float d = (b - a) % 360;
+		return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+	}
+
 	public static float Lerp (float a, float b, float t) {
 		return a + (b - a) * Math.Clamp(t, 0, 1);
 	}

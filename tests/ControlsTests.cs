@@ -17,8 +17,8 @@ public class ControlsTests : GameTest {
 	public void ADragClockwiseTurnsTheWheelRightAndItSpringsBack () {
 		Recorder vehicle = Level("Level1");
 		DragClockwise();
-		Assert.Equal(1, Wheel.angle);
-		Assert.Equal(0.004f, vehicle.steer);
+		Assert.Equal(0.7f + 40 / 60f, Wheel.angle, 4);
+		Assert.Equal((0.7f + 40 / 60f) * 0.004f, vehicle.steer, 6);
 		Play("touch", "frames 1");
 		Assert.Equal(0, Wheel.angle);
 	}
@@ -27,11 +27,11 @@ public class ControlsTests : GameTest {
 	public void CounterClockwiseAcrossRegionsOrWithinOneTurnsLeft () {
 		Level("Level1");
 		Play("frames 1", "touch 220 250 began", "frames 1", "touch 100 250 moved", "frames 1");
-		Assert.Equal(-1, Wheel.angle);
+		Assert.Equal(-1.3667f, Wheel.angle, 4);
 		Play("touch 90 240 moved", "frames 1");
-		Assert.Equal(-2, Wheel.angle);
+		Assert.Equal(-2.7333f, Wheel.angle, 4);
 		Play("touch 100 250 moved", "frames 1");
-		Assert.Equal(0, Wheel.angle);
+		Assert.Equal(-1.3667f, Wheel.angle, 4);
 	}
 
 	[Fact]
@@ -64,15 +64,15 @@ public class ControlsTests : GameTest {
 	}
 
 	[Fact]
-	public void ALowSensitivityDoesNotTurnTheWheelAndAHighOneIsCapped () {
+	public void ALowSensitivityTurnsTheWheelLessAndAHighOneIsCapped () {
 		PlayerPrefs.SetInt("steeringSensitivity", 90);
 		Level("Level1");
 		DragClockwise();
-		Assert.Equal(0, Wheel.angle);
+		Assert.Equal(0.14f + 40 / 60f, Wheel.angle, 4);
 		PlayerPrefs.SetInt("steeringSensitivity", 150);
 		Level("Level1");
 		DragClockwise();
-		Assert.Equal(1, Wheel.angle);
+		Assert.Equal(1.27f + 40 / 60f, Wheel.angle, 4);
 	}
 
 	[Fact]
@@ -163,5 +163,10 @@ public class ControlsTests : GameTest {
 			rear.setSteer(1);
 		}
 		Assert.InRange(rear.transform.eulerAngles.y, 69.97f, 70);
+		rear.front.eulerAngles = rear.transform.eulerAngles = new Vector3(0, 0, 0);
+		for (int i = 0; i < 1000; i++) {
+			rear.setSteer(1);
+		}
+		Assert.InRange(rear.transform.eulerAngles.y, 339.97f, 340);
 	}
 }

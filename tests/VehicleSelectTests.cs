@@ -23,6 +23,11 @@ public class VehicleSelectTests : GameTest {
 	public void PagingHasACooldownWrapsPastTheLastAndStopsAtTheFirst () {
 		Play("scene VehicleSelect", "frames 1", "click 750 240", "frames 1", "click 750 240", "frames 1", "click 400 400", "frames 1");
 		Assert.Equal(1, LevelManager.selectedVehicleIndex);
+		Play("scene VehicleSelect", "frames 1", "click 750 240", "frames 61", "click 750 240", "frames 600");
+		GameObject[] vehicles = Find<VehicleSelect>("VehicleSelect").vehicles;
+		Assert.InRange(vehicles[1].transform.position.x, -61, -59);
+		Assert.InRange(vehicles[0].transform.position.x, -91, -89);
+		Assert.InRange(vehicles[3].transform.position.x, 59, 61);
 		Play("scene VehicleSelect", "frames 1");
 		for (int i = 0; i < 7; i++) {
 			Play("click 750 240", "frames 61");
