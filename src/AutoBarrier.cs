@@ -46,15 +46,14 @@ public class AutoBarrier : MonoBehaviour {
                 {
                     // The step is scaled to 60 fps, so animSpeed 0.5 gives 30 degrees per second
                     // and a full 90 degree swing in 3 seconds.
-                    float time = transform.eulerAngles.z + animSpeed * Time.deltaTime * 60;
-                    Vector3 vector = transform.eulerAngles;
-                    vector.z = time;
-                    transform.eulerAngles = vector;
+                    float angle = transform.eulerAngles.z + animSpeed * Time.deltaTime * 60;
+                    Vector3 angles = transform.eulerAngles;
+                    angles.z = angle;
+                    transform.eulerAngles = angles;
                     if (transform.eulerAngles.z >= 90f)
                     {
-                        int num = 90;
                         Vector3 angles2 = transform.eulerAngles;
-                        angles2.z = num;
+                        angles2.z = 90;
                         transform.eulerAngles = angles2;
                         animTime = Time.time + waitTime;
                         dir = 2;
@@ -62,17 +61,16 @@ public class AutoBarrier : MonoBehaviour {
                 }
                 else if (dir == 2)
                 {
-                    float f = transform.eulerAngles.z - animSpeed * Time.deltaTime * 60;
+                    float angle = transform.eulerAngles.z - animSpeed * Time.deltaTime * 60;
                     Vector3 angles3 = transform.eulerAngles;
-                    angles3.z = f;
+                    angles3.z = angle;
                     transform.eulerAngles = angles3;
                     // Going below zero wraps eulerAngles.z to about 359, so the >= 90 test catches
                     // an overshoot past zero.
                     if ((transform.eulerAngles.z <= 0.1f) || (transform.eulerAngles.z >= 90f))
                     {
-                        int num2 = 0;
                         Vector3 angles4 = transform.eulerAngles;
-                        angles4.z = num2;
+                        angles4.z = 0;
                         transform.eulerAngles = angles4;
                         animTime = Time.time + waitTime;
                         dir = 1;

@@ -39,17 +39,16 @@ public class AutoBarrier2 : MonoBehaviour {
                     {
                         // speed is in units per second; from startY 0 at speed 1 the rise to 0.4
                         // takes 0.4 seconds.
-                        float time = transform.position.y + speed * Time.deltaTime;
+                        float y = transform.position.y + speed * Time.deltaTime;
                         Vector3 vector = transform.position;
-                        vector.y = time;
+                        vector.y = y;
                         transform.position = vector;
                         if (transform.position.y > 0.4f)
                         {
                             // Clamps the overshoot of the last frame so the top is exactly 0.4
                             // before the wait starts.
-                            float num = 0.4f;
                             Vector3 position = transform.position;
-                            position.y = num;
+                            position.y = 0.4f;
                             transform.position = position;
                             animTime = Time.time + waitTime;
                             dir = 2;
@@ -58,15 +57,14 @@ public class AutoBarrier2 : MonoBehaviour {
                 }
                 else if ((dir == 2) && (transform.position.y > startY))
                 {
-                    float f = transform.position.y - speed * Time.deltaTime;
+                    float y = transform.position.y - speed * Time.deltaTime;
                     Vector3 position2 = transform.position;
-                    position2.y = f;
+                    position2.y = y;
                     transform.position = position2;
                     if (transform.position.y < startY)
                     {
-                        float num2 = startY;
                         Vector3 position3 = transform.position;
-                        position3.y = num2;
+                        position3.y = startY;
                         transform.position = position3;
                         animTime = Time.time + waitTime;
                         dir = 1;
