@@ -34,10 +34,10 @@ public class BusBackController : MonoBehaviour {
             // For fangle -1 the limit is the front yaw plus 20 degrees.
             if (Mathf.DeltaAngle(front.transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.y) < 15 + (fangle * -5))
             {
-                float a = transform.rotation.eulerAngles.y + 0.025f;
+                float yaw = transform.rotation.eulerAngles.y + 0.025f;
                 var rotation = transform.rotation;
                 Vector3 eulerAngles = rotation.eulerAngles;
-                eulerAngles.y = a;
+                eulerAngles.y = yaw;
                 rotation.eulerAngles = eulerAngles;
                 transform.rotation = rotation;
             }
@@ -47,12 +47,12 @@ public class BusBackController : MonoBehaviour {
             // For fangle 1 the limit is the front yaw minus 20 degrees.
             if (Mathf.DeltaAngle(front.transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.y) > -15 - (fangle * 5))
             {
-                float f = transform.rotation.eulerAngles.y - 0.025f;
-                Quaternion quaternion3 = transform.rotation;
-                Vector3 vector2 = quaternion3.eulerAngles;
-                vector2.y = f;
-                quaternion3.eulerAngles = vector2;
-                transform.rotation = quaternion3;
+                float yaw = transform.rotation.eulerAngles.y - 0.025f;
+                Quaternion rotation = transform.rotation;
+                Vector3 eulerAngles = rotation.eulerAngles;
+                eulerAngles.y = yaw;
+                rotation.eulerAngles = eulerAngles;
+                transform.rotation = rotation;
             }
         }
 	}
