@@ -46,15 +46,15 @@ public class VehicleSelect : MonoBehaviour {
 				continue;
 			GameObject vehicle = vehicles[i];
 			if(i < currentVehicleIndex){
-				int dist = -30*(i+1);
+				int x = -30*(i+1);
 				Vector3 position = vehicle.transform.position;
-				position.x = dist;
+				position.x = x;
 				vehicle.transform.position = position;
 			}else if(i > currentVehicleIndex){
-				int dist2 = 30*(i+1);
-				Vector3 position2 = vehicle.transform.position;
-				position2.x = dist2;
-				vehicle.transform.position = position2;
+				int x = 30*(i+1);
+				Vector3 position = vehicle.transform.position;
+				position.x = x;
+				vehicle.transform.position = position;
 			}
 		}
 	}
@@ -64,21 +64,21 @@ public class VehicleSelect : MonoBehaviour {
 	/// </summary>
 	public void updateVehiclePosition(){
 		if(currentVehicle.transform.position.x != Camera.main.transform.position.x){
-			float distance = Mathf.Lerp(currentVehicle.transform.position.x,Camera.main.transform.position.x, 4*Time.deltaTime);
+			float x = Mathf.Lerp(currentVehicle.transform.position.x,Camera.main.transform.position.x, 4*Time.deltaTime);
 				Vector3 position = currentVehicle.transform.position;
-				position.x = distance;
+				position.x = x;
 				currentVehicle.transform.position = position;
 		}
 		if(currentVehicle.transform.position.y!= Camera.main.transform.position.y-1){
-			float distanceHeight = Mathf.Lerp(currentVehicle.transform.position.y,Camera.main.transform.position.y-1, 4*Time.deltaTime);
+			float y = Mathf.Lerp(currentVehicle.transform.position.y,Camera.main.transform.position.y-1, 4*Time.deltaTime);
 				Vector3 position = currentVehicle.transform.position;
-				position.y = distanceHeight;
+				position.y = y;
 				currentVehicle.transform.position = position;
 		}
 		if(currentVehicle.transform.position.z!= Camera.main.transform.position.z + 10){
-			float distanceHeight2 = Mathf.Lerp(currentVehicle.transform.position.z ,Camera.main.transform.position.z+10, 4*Time.deltaTime);
+			float z = Mathf.Lerp(currentVehicle.transform.position.z ,Camera.main.transform.position.z+10, 4*Time.deltaTime);
 				Vector3 position = currentVehicle.transform.position;
-				position.z = distanceHeight2;
+				position.z = z;
 				currentVehicle.transform.position = position;
 		}
 			
@@ -95,16 +95,16 @@ public class VehicleSelect : MonoBehaviour {
 			GameObject vehicle = vehicles[i];
 			if(i > currentVehicleIndex){	
 				if(vehicle.transform.position.x != Camera.main.transform.position.x+30*(i-currentVehicleIndex+1)){
-					float dist3 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x +30*(i-currentVehicleIndex+1),0.5f*Time.deltaTime); 
+					float x = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x +30*(i-currentVehicleIndex+1),0.5f*Time.deltaTime); 
 					Vector3 vehiclePosition = vehicle.transform.position;
-					vehiclePosition.x = dist3;
+					vehiclePosition.x = x;
 					vehicle.transform.position = vehiclePosition;
 				}
 			}else{
 				if(vehicle.transform.position.x != Camera.main.transform.position.x-30*(currentVehicleIndex-i+1)){
-					float dist4 = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x-30*(currentVehicleIndex-i+1),0.5f*Time.deltaTime);
+					float x = Mathf.Lerp(vehicle.transform.position.x, Camera.main.transform.position.x-30*(currentVehicleIndex-i+1),0.5f*Time.deltaTime);
 					Vector3 vehiclePosition = vehicle.transform.position;
-					vehiclePosition.x = dist4;
+					vehiclePosition.x = x;
 					vehicle.transform.position = vehiclePosition;
 				}
 			}
