@@ -347,12 +347,12 @@ public class SteeringWheel : MonoBehaviour {
 		int quadrant = getQuadrant(xDir, yDir);
 		// Calculate the sin angle from the X 
 		if(quadrant == 1){
-			return Mathf.Asin(yDir/ Vector2.Distance(zeroVec,pointVec))*180/3.1415927f; //Degrees
+			return Mathf.Asin(yDir/ Vector2.Distance(zeroVec,pointVec))*180/Mathf.PI; //Degrees
 		}else if(quadrant == 2 || quadrant == 3){
             // In quadrants 2 and 3 asin only covers -90..90, so the result is mirrored about 180.
-            return 180-Mathf.Asin(yDir/Vector2.Distance(zeroVec,pointVec))*180/3.1415927f ; 
+            return 180-Mathf.Asin(yDir/Vector2.Distance(zeroVec,pointVec))*180/Mathf.PI ; 
 		}else if(quadrant == 4){
-			return 360 + Mathf.Asin(yDir/ Vector2.Distance(zeroVec,pointVec))*180/3.1415927f;//Degrees
+			return 360 + Mathf.Asin(yDir/ Vector2.Distance(zeroVec,pointVec))*180/Mathf.PI;//Degrees
 		}
 		return 0;
 

@@ -96,6 +96,8 @@ public struct Matrix4x4 {
 }
 
 public static class Mathf {
+	public const float PI = (float)Math.PI;
+
 	public static float Asin (float f) {
 		return (float)Math.Asin(f);
 	}
