@@ -30,7 +30,7 @@ public class FramesPerSecond : MonoBehaviour
         if (timeleft <= 0)
         {
             // Shows the mean over the interval, then restarts counting.
-            guiText.text = string.Empty + (accum / frames).ToString("f2");
+            guiText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0;
             frames = 0;
