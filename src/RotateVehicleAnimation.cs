@@ -1,11 +1,8 @@
 using UnityEngine;
 
 public class RotateVehicleAnimation : MonoBehaviour {
-public float rotateSpeed;
+public float rotateSpeed = 0.5f;
 
-public RotateVehicleAnimation(){
-rotateSpeed = 0.5f;
-}
 public virtual void  Start (){
 
 
