@@ -18,10 +18,6 @@ public class GUIManager : MonoBehaviour {
 	[System.NonSerialized]
 	private static float previousHeight = 0;
 
-    public GUIManager()
-    {
-    }
-
 	public virtual void Start () {
 		previousWidth = 0;
 		previousHeight = 0;
@@ -73,8 +69,4 @@ public class GUIManager : MonoBehaviour {
 			}
 		}
 	}
-
-    static GUIManager()
-    {
-    }
 }
